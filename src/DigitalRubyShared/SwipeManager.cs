@@ -87,6 +87,7 @@ namespace DigitalRubyShared
             swipe = new SwipeGestureRecognizer();
             swipe.StateUpdated += Swipe_Updated;
             swipe.DirectionThreshold = 0f;
+            swipe.EndMode = SwipeMode;
             // Setting both minimum and maximum to the same count means a swipe needs exactly
             // SwipeTouchCount touches.
             swipe.MaximumNumberOfTouchesToTrack = swipe.MinimumNumberOfTouchesToTrack = SwipeTouchCount;

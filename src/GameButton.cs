@@ -1,0 +1,2 @@
+public class GameButton : UnityEngine.UI.Button {
+}

@@ -1,0 +1,6 @@
+public class RewardGameEntity : GameEntity {
+	/// <summary>
+	/// The entity that the reward holds.
+	/// </summary>
+	public GameEntity gameEntity;
+}

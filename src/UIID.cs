@@ -1,0 +1,9 @@
+public enum UIID {
+	UITower,
+	UICombat,
+	UIReinforcements,
+	UIOptions,
+	UIShop,
+	UIBuySkin,
+	UIGreatHall
+}
