@@ -12,7 +12,7 @@ using TouchPhase = UnityEngine.TouchPhase;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The jobs, then the rules they rest on, through the example's scene from a fresh save. Serialized
+/// The scripts' features, then the rules they rest on, through the example's scene from a fresh save. Serialized
 /// fields are set before the first frame, where Start runs.
 /// </summary>
 public class GameTests {
